@@ -9,6 +9,9 @@ public class C_Audio : MonoBehaviour
     public static C_Audio mc_this;
     public static AudioClip [] mmp_clip = new AudioClip[78];
     public static AudioClip[] mmp_clipAnimal = new AudioClip[36];
+    // Registration-stage sounds by name, as indices into mmp_clip.
+    public const int ef_button = 19, ef_plan = 18, ef_money = 20, ef_stamp = 30, ef_stapler = 29;
+    public const int ef_paper_in_out = 13, ef_paper_in_out_appear = 26, ef_lets_do_it_again = 14;
 
     private static AudioSource au_music;
     private static AudioSource au_sound;

@@ -49,7 +49,7 @@ public class C_PulecocInstrument : MonoBehaviour
 	/// </summary>
 	public void StartGame()
 	{
-        C_AircraftCleaning.mc_this.mc_progress.f_SetMaxValue(4);
+        C_AircraftCleaning.mc_this.mc_progress.f_SetMaxValue(4, false);
         m_indexSprite = 0;
         m_periodUpdateSpriteCur = 0;
         C_Audio.f_SetPeriod(59, 13);

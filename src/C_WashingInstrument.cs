@@ -42,7 +42,7 @@ public class C_WashingInstrument : MonoBehaviour
 	public void StartGame()
 	{
         // The progress maximum is 3, one per puddle, and _count must reach exactly 3.
-        C_AircraftCleaning.mc_this.mc_progress.f_SetMaxValue(3);
+        C_AircraftCleaning.mc_this.mc_progress.f_SetMaxValue(3, false);
         C_Audio.f_SetPeriod(60, 0.84f);
         mh_puple[0].SetActive(true);
 		mh_puple[1].SetActive(true);
