@@ -217,6 +217,7 @@ namespace UnityEngine {
 		public static string GetString(string key) { return Prefs.TryGetValue(key, out string value) ? value : ""; }
 
 		public static void SetString(string key, string value) {
+			Engine.Print("prefs: " + key + " = " + value);
 			Prefs[key] = value;
 			if(Engine.PrefsFile != null) {
 				File.WriteAllLines(Engine.PrefsFile, Prefs.Select(p => p.Key + "=" + p.Value));
