@@ -29,7 +29,7 @@ public class Play {
 	/// <summary>Taps Play once the menu has slid in, then sends the game manager to the stage, as
 	/// its own NextLevel does, and waits until the stage is shown.</summary>
 	public string StartStage(int stage) {
-		Run("wait 1", "tap Play");
+		Run("wait 3", "tap Play");
 		if(stage > 0) {
 			game.scene.gameMananger.NextLevel(stage);
 		}
