@@ -52,6 +52,9 @@ public class C_CabinaController : MonoBehaviour
         c_tumblerController.StartGame();
         c_ruchag.StartGame();
 
+        c_instrumentCabina[0].StartGame();
+        c_instrumentCabina[1].StartGame();
+        c_instrumentCabina[2].StartGame();
         // Only the first slot starts out clickable; each later slot is unlocked by NextInstrument.
         c_instrumentCabina[0].Activ();
 
