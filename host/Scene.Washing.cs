@@ -17,7 +17,7 @@ public partial class Scene {
 		GameObject drops = Obj("Drops", aircraft);
 		var drop = new SpriteRenderer[3];
 		for(int i = 0; i < drop.Length; i++) {
-			drop[i] = Add<SpriteRenderer>(Obj("Drop" + i, drops, -1.5f + 1.5f * i, 0.2f, -0.1f));
+			drop[i] = Add<SpriteRenderer>(Obj("WaterDrop" + i, drops, -1.5f + 1.5f * i, 0.2f, -0.1f));
 		}
 
 		string[] names = { "Sponge", "Washcloth", "Shower", "DryingCloth" };
