@@ -137,9 +137,9 @@ public class Game {
 		Wait(Engine.FrameStep);
 	}
 
-	/// <summary>Finds a live object by its name, or by the end of its path (parent/child).</summary>
+	/// <summary>Finds a live object by its name, or by its path or the end of it (parent/child).</summary>
 	public static GameObject Find(string name) {
-		GameObject[] found = Engine.Objects.Where(go => go.name == name || Path(go).EndsWith("/" + name)).ToArray();
+		GameObject[] found = Engine.Objects.Where(go => ("/" + Path(go)).EndsWith("/" + name)).ToArray();
 		GameObject[] active = found.Where(go => go.activeInHierarchy).ToArray();
 		if(active.Length == 1 || (active.Length == 0 && found.Length == 1)) {
 			return active.Length == 1 ? active[0] : found[0];
