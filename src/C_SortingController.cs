@@ -136,10 +136,10 @@ public class C_SortingController : MonoBehaviour
     IEnumerator IEAddCount()
     {
         float _step = 0;
-        // Rebuilds the curve from the current scale, so several bags landing close together each
-        // add 0.1 from where the bar is, not from a stale value.
+        // Rebuilds the shared curve from the current scale to a tenth per bag counted, so bags
+        // landing close together still leave the bar full at ten.
         Keyframe startKey = new Keyframe(0, mh_progresBar.localScale.x);
-        Keyframe endKey = new Keyframe(1, mh_progresBar.localScale.x + 0.1f);
+        Keyframe endKey = new Keyframe(1, _count * 0.1f);
         _progressBarAdd.MoveKey(0, startKey);
         _progressBarAdd.MoveKey(1, endKey);
         while(_step < 1)
