@@ -90,9 +90,7 @@ public class C_AircraftCleaning : MonoBehaviour
         mc_progress.f_SetMaxValue(9f, true);
 
         mh_bucket[0].localPosition = new Vector3(-0.5f, -0.7f, -2);
-        // Both lines write bucket 0, so bucket 1 keeps its last position until IEActivGame moves
-        // it.
-        mh_bucket[0].localPosition = new Vector3(0.5f, -0.7f, -2);
+        mh_bucket[1].localPosition = new Vector3(0.5f, -0.7f, -2);
         _countGarbage = 0;
         _count = 0;
 
