@@ -94,6 +94,8 @@ public class C_Kassa : MonoBehaviour
         }
         // Each note waits about 0.1 s (rate 10) and is stacked with a small x and depth offset;
         // the offset resets for each denomination.
+        _xPos = 0.85f;
+        _zPos = 0f;
         for (int i = 0; i < random_1; i++)
         {
             _step = 0f;

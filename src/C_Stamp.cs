@@ -32,9 +32,9 @@ public class C_Stamp : MonoBehaviour
     public void StartGame(int id, Sprite setSprite)
     {
        
-        // The names "IEReurn" and "IEStamp" only stop coroutines that were started with those
+        // The names "IEReturn" and "IEStamp" only stop coroutines that were started with those
         // exact strings.
-        StopCoroutine("IEReurn");
+        StopCoroutine("IEReturn");
         StopCoroutine("IEStamp");
         _id = id;
         _activ = true;
