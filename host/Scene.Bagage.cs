@@ -4,7 +4,6 @@ public partial class Scene {
 	/// <summary>Stage 7: the belt, three bags that ride in on it and the bubble that asks for one;
 	/// each member in turn walks up, takes the bag and leaves.</summary>
 	void BuildBagage() {
-		cabinaController ??= Add<C_CabinaController>(Obj("DevCockpit", null)); // DEV
 		bagageController = Add<C_BagageController>(bagage);
 		GameObject speech = Obj("Speech", bagage, -1f, 0.8f, -1f);
 		Set(bagageController, "c_gameMananger", gameMananger, "c_player", player, "c_particle", particle, "mh_speech", speech,

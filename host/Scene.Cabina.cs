@@ -4,7 +4,6 @@ public partial class Scene {
 	/// <summary>The cockpit: a panel of three tool slots (sponge, bolt tool, screwdriver), two mud
 	/// patches, five bolts, eight switches that drop in on a panel, the lever and the road.</summary>
 	void BuildCabina() {
-		aircraftCleaning ??= Add<C_AircraftCleaning>(Obj("DevCleaning", null)); // DEV: NextLevel(6) stops the cleaning stage first
 		GameObject root = Obj("CockpitController", cabina);
 		cabinaController = Add<C_CabinaController>(root, "c_gameMananger", gameMananger);
 		var borders = new C_BorderAuto[2];

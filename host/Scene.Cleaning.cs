@@ -4,7 +4,6 @@ public partial class Scene {
 	/// <summary>Stage 5, the cabin: nine pieces of litter for two bins, four tools (vacuum, foam, mop,
 	/// brush) with their webs, puddles and dust, then the door, the ticket and four seats (Seat1 is id 0).</summary>
 	void BuildCleaning() {
-		washingAircraft ??= Add<C_WashingAircraft>(Obj("DevWashing", null)); // DEV
 		aircraftCleaning = Add<C_AircraftCleaning>(Obj("CleaningController", cleaning));
 		C_AircraftCleaning ac = aircraftCleaning;
 		var borders = new C_BorderAuto[3];
@@ -120,6 +119,5 @@ public partial class Scene {
 			"mh_fonSpriteRenderer", Add<SpriteRenderer>(cleaning), "mh_armchairSpriteRenderer", rows,
 			"ms_fonSprite", Sprites("Cabin", 2), "ms_armchairSprite", Sprites("Armchair", 2),
 			"mc_progress", Add<C_AircraftCleaningProgress>(bar, "mh_transValue", Obj("ProgressValue", bar).transform));
-		ac.StartGame(); // DEV
 	}
 }

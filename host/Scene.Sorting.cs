@@ -4,7 +4,6 @@ public partial class Scene {
 	/// <summary>Stage 2, baggage sorting: three belt segments carry tagged bags; a pusher per colour
 	/// pushes the bag at its column into its bin; the bar fills by a tenth per sorted bag.</summary>
 	void BuildSorting() {
-		if(tamognyController == null) tamognyController = Add<C_TamognyController>(Obj("DevCustoms", null)); // DEV: case 2 stops customs first
 
 		// The bag prefab: a suitcase with a colour tag, taken out of the scene so only its clones play.
 		GameObject bag = Obj("Bag", null);

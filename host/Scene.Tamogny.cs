@@ -5,7 +5,6 @@ public partial class Scene {
 	/// items, the arch with the sweeping scanner, its four lights and three items found on the
 	/// passenger, the radar.</summary>
 	void BuildTamogny() {
-		if(kassaController == null) kassaController = Add<C_KassaController>(Obj("DevKassa", null)); // DEV
 		tamognyController = Add<C_TamognyController>(tamogny);
 		SpriteRenderer belt = Add<SpriteRenderer>(Obj("Belt", tamogny, 1.5f, -0.8f, -4f));
 		GameObject korzina = Obj("Korzina", tamogny, 0f, -1.5f, -6.5f);

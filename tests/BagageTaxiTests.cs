@@ -31,8 +31,7 @@ public class BagageTaxiTests {
 		Assert.Equal(1, Play.Count(play.Output, "analytics: login"));
 		Assert.Contains("shown Registration", again);
 		Assert.Contains("au_music: Saund/0_Bg/2_Registration", again);
-		Assert.DoesNotContain(play.Output.Split('\n'), line => line.Contains("exception")
-			&& !line.Contains("C_StartController.cs:line 36") && !line.Contains("C_GameMananger.cs:line 152")); // DEV: other stages are empty here
+		Assert.DoesNotContain("exception", play.Output);
 	}
 
 	[Fact]

@@ -9,7 +9,6 @@ public class CustomsTests {
 	static Play Start(out string shown) {
 		var play = new Play();
 		shown = play.StartStage(1);
-		play.Run("send Customs StartGame"); // DEV
 		play.Run("wait 5.2");
 		return play;
 	}

@@ -4,7 +4,6 @@ using Xunit;
 public class SortingTests {
 	static Play Start() {
 		var play = new Play();
-		play.game.scene.sortingController.StartGame(); // DEV: the scene's Start stops before it while other stages are empty
 		Assert.Contains("shown Sorting", play.StartStage(2));
 		play.Run("wait 4");
 		return play;
@@ -41,7 +40,7 @@ public class SortingTests {
 		Assert.Equal(10, Play.Count(sorted, "au_sound: Saund/7_AircraftCleaning/6_DorOpen"));
 		Assert.Equal(1f, Bar(play), 3);
 		Assert.Contains("shown Repair", sorted);
-		Assert.DoesNotContain("exception", sorted.Replace("exception: NullReferenceException: Object reference not set to an instance of an object. at C_GameMananger", "")); // DEV: the repair stage is empty
+		Assert.DoesNotContain("exception", sorted);
 	}
 
 	[Fact]

@@ -10,7 +10,6 @@ public class WashingTests {
 	static Play Washing() {
 		var play = new Play();
 		Assert.Contains("shown Washing", play.StartStage(4));
-		play.Run("send Washing StartGame"); // DEV
 		return play;
 	}
 
