@@ -137,9 +137,8 @@ public class C_WeldingInstrument : MonoBehaviour {
             transform.position = Vector3.Lerp(transform.position, new Vector3(_posUsed.x - 0.2f, _posUsed.y, _posUsed.z), 0.8f * Time.deltaTime);
 
             _idSprite += 8 * Time.deltaTime;
-            // Index wraps only when past Length, so for one frame it can equal Length; both sprite
-            // arrays need the same length.
-            if (_idSprite > ms_fairSprite.Length)
+            // Index wraps at Length; both sprite arrays need the same length.
+            if (_idSprite >= ms_fairSprite.Length)
                 _idSprite = 0f;
             mh_fairSpriteRenderer.sprite = ms_fairSprite[(int)_idSprite];
             mh_iscraSpriteRenderer.sprite = ms_iscraSprite[(int)_idSprite];
