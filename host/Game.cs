@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 
 /// <summary>
@@ -18,12 +19,42 @@ public class Game {
 	public Game(TextWriter writer, int seed = 0, SystemLanguage language = SystemLanguage.English, string prefs = null) {
 		this.writer = writer;
 		Engine.Reset();
+		ResetStatics();
 		Engine.Random = new System.Random(seed);
 		Engine.Language = language;
 		Engine.PrefsFile = prefs;
 		Engine.Output = line => writer.WriteLine(Time.time.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7) + " " + line);
 		Engine.Reload = Build;
 		Build();
+	}
+
+	static Dictionary<FieldInfo, object> initialStatics;
+
+	/// <summary>A new Game is a new start of the program: the game's static fields, and those of the
+	/// plugins' stand-ins, start over from the values their types began with.</summary>
+	static void ResetStatics() {
+		if(initialStatics == null) {
+			initialStatics = new Dictionary<FieldInfo, object>();
+			foreach(Type type in typeof(C_Audio).Assembly.GetTypes().Concat(typeof(RewardBasedVideoAd).Assembly.GetTypes())) {
+				if(type.Namespace != "UnityEngine" && !type.IsGenericTypeDefinition) {
+					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+					foreach(FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+						if(!field.IsLiteral && !field.IsInitOnly) {
+							initialStatics[field] = field.GetValue(null);
+						}
+					}
+				}
+			}
+		}
+		foreach(KeyValuePair<FieldInfo, object> initial in initialStatics) {
+			object value = initial.Value;
+			if(value is Array array) {
+				value = array.Clone();
+			} else if(value != null && value.GetType() == initial.Key.DeclaringType) {
+				value = Activator.CreateInstance(value.GetType(), true);
+			}
+			initial.Key.SetValue(null, value);
+		}
 	}
 
 	void Build() {

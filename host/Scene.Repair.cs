@@ -6,7 +6,6 @@ using UnityEngine.UI;
 /// icons and the tools: scanner with its red light and wire ends, welder, pump and fuel nozzle.</summary>
 public partial class Scene {
 	void BuildRepair() {
-		if(sortingController == null) sortingController = Add<C_SortingController>(Obj("DevSorting", null)); // DEV: stage 2 is empty here
 		repairAircraftController = Add<C_RepairAircraftController>(Obj("RepairController", null));
 		var rc = repairAircraftController;
 

@@ -5,7 +5,6 @@ public partial class Scene {
 	/// icons, the four tools (sponge, washcloth, shower, drying cloth) and the pool of foam bubbles.</summary>
 	void BuildWashing() {
 		washingAircraft = Add<C_WashingAircraft>(washing);
-		if(repairAircraftController == null) repairAircraftController = Add<C_RepairAircraftController>(repair); // DEV
 		GameObject aircraft = Obj("Aircraft", washing, 0f, 0f, 5f);
 		BoxCollider aircraftCollider = Box(aircraft);
 		var mud = new GameObject[5];

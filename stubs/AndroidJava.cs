@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.AndroidJavaObject/AndroidJavaClass, the device's Java side: each static call is printed as
-// "java: CLASS.METHOD(args)" and kept in AndroidJavaObject.Calls; it returns a default value, or a new object where one is asked for.
+// "java: CLASS.METHOD(args)"; it returns a default value, or a new object where one is asked for.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
@@ -9,9 +8,6 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject
 	{
-		/// <summary>Every Java call made: the class, the method and its arguments.</summary>
-		public static readonly List<(string Class, string Method, object[] Args)> Calls = new List<(string Class, string Method, object[] Args)>();
-
 		readonly string className;
 		string label;	// how the object prints as an argument
 
@@ -24,7 +20,6 @@ namespace UnityEngine
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Calls.Add((className, methodName, args));
 			Engine.Print("java: " + className + "." + methodName + "(" + string.Join(", ", args.Select(Format)) + ")");
 		}
 

@@ -1,5 +1,4 @@
-// Stand-in for Firebase Analytics for Unity (Firebase.Analytics): events are printed and kept in FirebaseAnalytics.Logged.
-using System.Collections.Generic;
+// Stand-in for Firebase Analytics for Unity (Firebase.Analytics): events are printed.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -16,9 +15,6 @@ namespace Firebase.Analytics
 
 	public static class FirebaseAnalytics
 	{
-		/// <summary>Every event logged: its name and its parameters as "k=v k=v".</summary>
-		public static readonly List<(string Name, string Parameters)> Logged = new List<(string Name, string Parameters)>();
-
 		public static string EventLogin => "login";
 		public static string EventPostScore => "post_score";
 		public static string EventJoinGroup => "join_group";
@@ -38,7 +34,6 @@ namespace Firebase.Analytics
 		public static void LogEvent(string name, params Parameter[] parameters)
 		{
 			string text = string.Join(" ", parameters.Select(p => p.text));
-			Logged.Add((name, text));
 			Engine.Print(("analytics: " + name + " " + text).TrimEnd());
 		}
 	}

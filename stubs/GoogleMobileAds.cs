@@ -39,7 +39,7 @@ namespace GoogleMobileAds.Api
 
 	public class RewardBasedVideoAd
 	{
-		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+		public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
 		/// <summary>Set by a test: the next LoadAd fails with "No fill".</summary>
 		public static bool FailNextLoad;
 

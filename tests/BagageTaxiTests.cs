@@ -38,7 +38,8 @@ public class BagageTaxiTests {
 	public void AnotherBagIsRefusedAndTheRoundWaits() {
 		var play = new Play();
 		play.StartStage(7);
-		string wrong = play.Run("wait 8.5", "tap " + Wanted(false), "wait 10");
+		play.Run("wait 8.5");
+		string wrong = play.Run("tap " + Wanted(false), "wait 10");
 		Assert.Contains("au_sound: Saund/2_Registartion/15_PrittingNot", wrong);
 		Assert.DoesNotContain("BaggageOK", wrong);
 		Assert.DoesNotContain("WalkBagage", wrong);

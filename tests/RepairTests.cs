@@ -10,7 +10,6 @@ public class RepairTests {
 	/// <summary>Stage 3 shown, its tiles set (one open at random, three locked).</summary>
 	static Play Stage() {
 		var play = new Play();
-		play.game.scene.repairAircraftController.StartGame(); // DEV
 		play.StartStage(3);
 		play.Run("wait 2.2");
 		return play;
