@@ -39,8 +39,19 @@ namespace UnityEngine {
 	}
 
 	public class SpriteRenderer : Renderer {
-		public Sprite sprite;
+		Sprite shown;
 		public Color color = Color.white;
+
+		/// <summary>On an object the host watches, each picture it is given is printed.</summary>
+		public Sprite sprite {
+			get { return shown; }
+			set {
+				if(value != null && Engine.watched.Contains(gameObject)) {
+					Engine.Print("sprite " + name + ": " + value.name);
+				}
+				shown = value;
+			}
+		}
 	}
 
 	public class TextMesh : Component {
