@@ -58,11 +58,12 @@ namespace UnityEngine {
 		string shown = "";
 		public int fontSize;
 
-		/// <summary>Prints each new text, as a player sees it change.</summary>
+		/// <summary>Prints each text it is given, as a player sees it shown (an empty one only when it
+		/// clears a text).</summary>
 		public string text {
 			get { return shown; }
 			set {
-				if(value != shown) {
+				if(value != shown || !string.IsNullOrEmpty(value)) {
 					Engine.Print("text " + name + ": \"" + value + "\"");
 				}
 				shown = value;
