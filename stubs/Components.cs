@@ -73,9 +73,7 @@ namespace UnityEngine {
 
 	public class ParticleSystem : Component {
 		public bool enableEmission;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 	}
 
 	public class Camera : Behaviour {
@@ -105,7 +103,6 @@ namespace UnityEngine {
 	public class AudioSource : Component {
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 
 		public void Play() {

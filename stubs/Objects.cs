@@ -391,9 +391,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-
 		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
 		public Transform parent {
 			get { return parentTransform; }
@@ -409,16 +406,6 @@ namespace UnityEngine {
 				Vector3 parentScale = value == null ? Vector3.one : value.lossyScale;
 				localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
 			}
-		}
-
-		public void SetParent(Transform value, bool worldPositionStays) {
-			if(worldPositionStays) {
-				parent = value;
-				return;
-			}
-			parentTransform?.children.Remove(this);
-			parentTransform = value;
-			value?.children.Add(this);
 		}
 
 		static float Divide(float a, float b) { return b == 0f ? a : a / b; }
