@@ -47,9 +47,8 @@ public class RepairTests {
 		Assert.DoesNotContain("exception", output.Substring(0, washing));
 	}
 
-	/// <summary>C_Reward binds its handlers once per process, to the first Play's C_Reward: in later
-	/// Plays the reward still unlocks (it finds the controller anew), but the 5.5 s retry after a failed
-	/// load never comes. So the no-ad tap follows the failed load at once and relies on no retry.</summary>
+	/// <summary>The video's reload fails, and C_Reward retries only 5.5 s later: a tap at once finds no
+	/// ad, starts a load and shows the toast.</summary>
 	[Fact]
 	public void ALockedTileOpensThroughTheVideoAndWithoutAnAdTheTapShowsTheToast() {
 		var play = Stage();
