@@ -7,7 +7,7 @@ public partial class Scene {
 		bagageController = Add<C_BagageController>(bagage);
 		GameObject speech = Obj("Speech", bagage, -1f, 0.8f, -1f);
 		GameObject speechBag = Obj("SpeechBag", speech);
-		Engine.Watch(speechBag);
+		Engine.WatchPictures(speechBag);
 		Set(bagageController, "c_gameMananger", gameMananger, "c_player", player, "c_particle", particle, "mh_speech", speech,
 			"mh_tapeSpriteRenderer", Add<SpriteRenderer>(Obj("Belt", bagage, 0f, -1.6f, 1f)),
 			"mh_speechBagage", Add<SpriteRenderer>(speechBag),

@@ -42,11 +42,11 @@ namespace UnityEngine {
 		Sprite shown;
 		public Color color = Color.white;
 
-		/// <summary>On an object the host watches, each picture it is given is printed.</summary>
+		/// <summary>On an object whose pictures the host watches, each picture it is given is printed.</summary>
 		public Sprite sprite {
 			get { return shown; }
 			set {
-				if(value != null && Engine.watched.Contains(gameObject)) {
+				if(value != null && Engine.pictures.Contains(gameObject)) {
 					Engine.Print("sprite " + name + ": " + value.name);
 				}
 				shown = value;

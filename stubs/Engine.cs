@@ -37,6 +37,7 @@ namespace UnityEngine {
 		internal static readonly List<Routine> routines = new List<Routine>();
 		internal static readonly List<Routine> invokes = new List<Routine>();
 		internal static readonly HashSet<GameObject> watched = new HashSet<GameObject>();
+		internal static readonly HashSet<GameObject> pictures = new HashSet<GameObject>();
 		internal static readonly List<Object> toDestroy = new List<Object>();
 		internal static bool loadLevel;
 		internal static bool buttonDown, buttonUp, inGui;
@@ -53,6 +54,11 @@ namespace UnityEngine {
 		/// <summary>Prints "shown NAME" whenever this object is switched on.</summary>
 		public static void Watch(GameObject go) {
 			watched.Add(go);
+		}
+
+		/// <summary>Prints "sprite NAME: PICTURE" whenever this object's SpriteRenderer is given one.</summary>
+		public static void WatchPictures(GameObject go) {
+			pictures.Add(go);
 		}
 
 		/// <summary>Takes an object out of the scene, as a prefab asset: only its clones play.</summary>
@@ -81,6 +87,7 @@ namespace UnityEngine {
 			routines.Clear();
 			invokes.Clear();
 			watched.Clear();
+			pictures.Clear();
 			toDestroy.Clear();
 			Touching.Clear();
 			contacts.Clear();
