@@ -122,12 +122,12 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Calls the named method, if the behaviour has one, as Unity sends a message.</summary>
-		internal static bool Send(MonoBehaviour b, string name, object arg, bool withArg) {
+		internal static bool Send(MonoBehaviour b, string name, object arg) {
 			MethodInfo m = Method(b.GetType(), name);
 			if(m == null) {
 				return false;
 			}
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { withArg ? arg : null };
+			object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
 			try {
 				object result = m.Invoke(b, args);
 				if(result is IEnumerator routine) {
@@ -152,23 +152,15 @@ namespace UnityEngine {
 		/// <summary>Sends a message to every live behaviour of the object, as SendMessage does.</summary>
 		public static bool SendMessage(GameObject go, string name, object arg) {
 			bool found = false;
+			if(go == null) {
+				return false;
+			}
 			foreach(Component c in go.components.ToArray()) {
 				if(c is MonoBehaviour b && b.enabled && go.activeInHierarchy) {
-					found |= Send(b, name, arg, true);
+					found |= Send(b, name, arg);
 				}
 			}
 			return found;
-		}
-
-		static void SendAll(GameObject go, string name, object arg, bool withArg) {
-			if(go == null || !go.activeInHierarchy) {
-				return;
-			}
-			foreach(Component c in go.components.ToArray()) {
-				if(c is MonoBehaviour b && b.enabled && go.activeInHierarchy) {
-					Send(b, name, arg, withArg);
-				}
-			}
 		}
 
 		static bool Live(Collider c) {
@@ -184,7 +176,7 @@ namespace UnityEngine {
 			foreach(MonoBehaviour b in behaviours.ToArray()) {
 				if(!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) {
 					b.started = true;
-					Send(b, "Start", null, false);
+					Send(b, "Start", null);
 				}
 			}
 
@@ -199,20 +191,20 @@ namespace UnityEngine {
 				if(Live(Pointer)) {
 					Pressed = Pointer.gameObject;
 					PressedCollider = Pointer;
-					SendAll(Pressed, "OnMouseDown", null, false);
+					SendMessage(Pressed, "OnMouseDown", null);
 				}
 			} else if(Button && Pressed != null) {
-				SendAll(Pressed, "OnMouseDrag", null, false);
+				SendMessage(Pressed, "OnMouseDrag", null);
 			}
 			if(buttonUp && Pressed != null) {
-				SendAll(Pressed, "OnMouseUp", null, false);
+				SendMessage(Pressed, "OnMouseUp", null);
 				Pressed = null;
 				PressedCollider = null;
 			}
 
 			foreach(MonoBehaviour b in behaviours.ToArray()) {
 				if(b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && Method(b.GetType(), "Update") != null) {
-					Send(b, "Update", null, false);
+					Send(b, "Update", null);
 				}
 			}
 
@@ -227,7 +219,7 @@ namespace UnityEngine {
 			foreach(Routine r in invokes.ToArray()) {
 				if(!r.done && Time.time >= r.until) {
 					r.done = true;
-					Send(r.owner, r.name, null, false);
+					Send(r.owner, r.name, null);
 				}
 			}
 			invokes.RemoveAll(r => r.done);
@@ -235,7 +227,7 @@ namespace UnityEngine {
 			inGui = true;
 			foreach(MonoBehaviour b in behaviours.ToArray()) {
 				if(b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && Method(b.GetType(), "OnGUI") != null) {
-					Send(b, "OnGUI", null, false);
+					Send(b, "OnGUI", null);
 				}
 			}
 			inGui = false;
@@ -283,8 +275,8 @@ namespace UnityEngine {
 		}
 
 		static void Contact(KeyValuePair<Collider, Collider> pair, string message) {
-			SendAll(pair.Key.gameObject, message, pair.Value, true);
-			SendAll(pair.Value.gameObject, message, pair.Key, true);
+			SendMessage(pair.Key.gameObject, message, pair.Value);
+			SendMessage(pair.Value.gameObject, message, pair.Key);
 		}
 	}
 
