@@ -20,4 +20,13 @@ public class MenuTests {
 		Assert.Contains("au_music: Saund/0_Bg/2_Registration", game);
 		Assert.DoesNotContain("exception", game);
 	}
+
+	[Fact]
+	public void AMenuFigureStartsTheGameWithItsAnimal() {
+		// Seed 3's Play picks the crocodiles; the figure picks the elephants.
+		string game = new Play(3).Run("wait 3", "tap MenuFigure4", "wait 9", "tap MapButton", "wait 4");
+		Assert.Contains("shown Registration", game);
+		Assert.Contains("au_soundAnimal: Saund/11_Sound_Player/Elephant/Elefant_Father_0", game);
+		Assert.DoesNotContain("Crocodil", game);
+	}
 }
