@@ -136,6 +136,7 @@ public class C_SortingController : MonoBehaviour
     IEnumerator IEAddCount()
     {
         float _step = 0;
+        int id = _id;
         // Rebuilds the shared curve from the current scale to a tenth per bag counted, so bags
         // landing close together still leave the bar full at ten.
         Keyframe startKey = new Keyframe(0, mh_progresBar.localScale.x);
@@ -148,8 +149,8 @@ public class C_SortingController : MonoBehaviour
             mh_progresBar.localScale = new Vector3(_progressBarAdd.Evaluate(_step), 1, 1);
             yield return null;
         }
-        // _id is shared; a bag arriving during this animation moves the particle to its own bin.
-        c_particle.ActivParticle(mh_basketAndMehanizmTran[_id].position, -3f);
+        // The bin is the one this run's bag went into, even if another bag arrived meanwhile.
+        c_particle.ActivParticle(mh_basketAndMehanizmTran[id].position, -3f);
     }
     
     //Выключение сореровки.

@@ -58,4 +58,17 @@ public class SortingTests {
 		Assert.Contains("6_DorOpen", right);
 		Assert.Equal(0.1f, Bar(play), 3);
 	}
+
+	[Fact]
+	public void TwoBagsSortedHalfASecondApartEachSparkleAtTheirOwnBin() {
+		Play play = Start();
+		(string path, string tag) first = Bags(play)[0];
+		(string path, string tag) second = Bags(play).First(b => b.tag != first.tag);
+		Push(play, first.tag, first.path, 0.5f);
+		Push(play, second.tag, second.path, 0.6f);
+		Assert.Equal(Game.Find("Bin" + first.tag).transform.position.x, Game.Find("ParticleBurst").transform.position.x, 3);
+		play.Run("wait 0.5");
+		Assert.Equal(Game.Find("Bin" + second.tag).transform.position.x, Game.Find("ParticleBurst").transform.position.x, 3);
+		Assert.Equal(0.2f, Bar(play), 3);
+	}
 }
