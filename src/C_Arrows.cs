@@ -48,6 +48,7 @@ public class C_Arrows : MonoBehaviour {
 	}
 	
 	private void Restart() {
+		StopCoroutine("IEActivArrow");
 		StartCoroutine("IEActivArrow");
 	}
 	
