@@ -67,9 +67,9 @@ public class C_BagageController : MonoBehaviour
 		{
 			_step += 1f * Time.deltaTime;
             _index += 6 * Time.deltaTime;
-            // Checking "> 2" keeps (int)_index at 0, 1 or 2, so ms_tapeSprite needs at least 3
+            // Checking ">= 3" keeps (int)_index at 0, 1 or 2, so ms_tapeSprite needs at least 3
             // sprites.
-            if (_index > 2)
+            if (_index >= 3)
             {
                 _index = 0;
             }
@@ -86,7 +86,7 @@ public class C_BagageController : MonoBehaviour
 		{
 			_step += 1.3f * Time.deltaTime;
             _index += 6 * Time.deltaTime;
-            if (_index > 2)
+            if (_index >= 3)
             {
                 _index = 0;
             }
@@ -159,7 +159,7 @@ public class C_BagageController : MonoBehaviour
 		{
 			_step += 1.3f * Time.deltaTime;
             _index += 6 * Time.deltaTime;
-            if (_index > 2)
+            if (_index >= 3)
             {
                 _index = 0;
             }
