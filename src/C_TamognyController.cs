@@ -226,10 +226,10 @@ public class C_TamognyController : MonoBehaviour
         {
             _step += 0.6f * Time.deltaTime;      
             // Cycles through belt frames 0 to 2 at roughly 7 frames per second. The reset when the
-            // value exceeds 2 keeps the index inside the three sprites, so ms_lentaSprite needs at
+            // value reaches 3 keeps the index inside the three sprites, so ms_lentaSprite needs at
             // least 3 entries.
             _index += 7 * Time.deltaTime;
-            if (_index > 2)
+            if (_index >= 3)
             {
                 _index = 0;
             }
@@ -246,7 +246,7 @@ public class C_TamognyController : MonoBehaviour
         {
             _step += 0.5f * Time.deltaTime;
             _index += 7 * Time.deltaTime;
-            if (_index > 2)
+            if (_index >= 3)
             {
                 _index = 0;
             }
