@@ -14,6 +14,7 @@ public class C_AircraftSpawner: MonoBehaviour {
 	private int _randomDirection;
 	
 	public void StartGame() {
+		_time = 0.0f;
 		RandomDirection();
 	}
 	
