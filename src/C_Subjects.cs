@@ -49,6 +49,7 @@ public class C_Subjects : MonoBehaviour
     
     void OnMouseDrag()
     {
+        StopCoroutine("IEReturn");
         Vector3 menPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Z is fixed at 3 so the dragged item stays in one depth plane.
         menPosition.z = 3;
