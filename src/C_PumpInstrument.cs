@@ -203,7 +203,9 @@ public class C_PumpInstrument : MonoBehaviour
     private IEnumerator IEDone()
     {
         // Reparented back to mh_parent before the key is captured, so the return curve starts from
-        // a position in the right parent space.
+        // a position in the right parent space. _used false keeps a later release from starting
+        // IEDone again.
+        _used = false;
         c_particle.NextPlayer();
         transform.parent        = mh_parent.transform;
         Keyframe _xPos          = new Keyframe(0f, transform.localPosition.x);

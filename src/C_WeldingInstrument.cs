@@ -62,8 +62,9 @@ public class C_WeldingInstrument : MonoBehaviour {
 
     private void OnMouseDown()
     {
-        // Grabbing the torch again cancels a drop-back return in progress.
-        StopCoroutine("IEDroped");
+        // Grabbing the torch again cancels a drop-back return in progress, but not the return
+        // after a weld, which alone clears _used (and starts IEDone after the third).
+        if (!_used) StopCoroutine("IEDroped");
         _time = 0f;
         c_arrows.DiectivArrow();
         C_Audio.f_PlayOneShot((int)E_Audios.PopSound);

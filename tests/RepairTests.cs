@@ -70,6 +70,20 @@ public class RepairTests {
 		Assert.Contains("au_sound: Saund/7_AircraftCleaning/6_DorOpen", play.Run("tap AircraftTile" + locked[1]));
 	}
 
+	/// <summary>A press and release while the torch returns from a weld, or while the pump returns
+	/// after pumping, neither freezes the tool nor finishes it twice.</summary>
+	[Fact]
+	public void APressWhileAToolReturnsFromItsJobNeitherFreezesNorRepeatsIt() {
+		var play = Stage();
+		var welder = new List<string>(Welder);
+		welder.InsertRange(3, new[] { "wait 4.3", "press Welder", "wait 0.1", "release" });
+		string weld = play.Run("tap AircraftTile" + Tiles(true)[0], "wait 3") + play.Run(welder.ToArray());
+		Assert.Equal(3, Play.Count(weld, "au_sound: Saund/1_Other/0_Button"));
+		Assert.Equal(1, Play.Count(weld, "au_sound: Saund/2_Registartion/3_Country"));
+		string pump = play.Run("tap PumpIcon", "wait 1.5", "press Pump", "move Wheel 6.5", "release", "wait 0.1", "press Pump", "wait 0.1", "release", "wait 4");
+		Assert.Equal(1, Play.Count(pump, "au_sound: Saund/2_Registartion/3_Country"));
+	}
+
 	/// <summary>At a frame step of 1/32 s the torch's sprite index lands exactly on the arrays' length.</summary>
 	[Fact]
 	public void TheWelderFinishesWhenTheSpriteIndexReachesTheLength() {
