@@ -166,7 +166,6 @@ public class C_BoltInstrument : MonoBehaviour
     IEnumerator IEReturn()
     {
         C_Audio.f_PlayOneShot(66);
-        _activ = false;
         // Key 0 becomes the drop position, so the return goes from where the tool was released to
         // the rest point stored in key 1.
         Keyframe _xPos = new Keyframe(0, transform.localPosition.x);
@@ -176,8 +175,8 @@ public class C_BoltInstrument : MonoBehaviour
         _step = 0;
         while (_step < 1)
         {
-            // At a rate of 2 per second the return takes about 0.5 s, and dragging is blocked
-            // during it.
+            // At a rate of 2 per second the return takes about 0.5 s; a press during it stops it
+            // (OnMouseDown), and the tool can be dragged again at once.
             _step += 2 * Time.deltaTime;
             transform.localPosition = new Vector3(ac_returnX.Evaluate(_step), ac_returnY.Evaluate(_step), 0);
             yield return null;

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class CockpitTests {
@@ -38,6 +40,20 @@ public class CockpitTests {
 		string next = play.Run("wait 10");
 		Assert.Contains("8_Cadina/5_Go", next);
 		Assert.Contains("shown Baggage", next);
+	}
+
+	/// <summary>A press while the bolt tool returns from a missed drop stops the return; the tool
+	/// follows the drag again and, let go, goes home.</summary>
+	[Fact]
+	public void TheBoltToolCanBeGrabbedAgainWhileItReturnsFromAMissedDrop() {
+		var play = new Play();
+		play.StartStage(6);
+		play.Run(Job().Take(9).ToArray());
+		Transform tool = Game.Find("BoltTool").transform;
+		Vector3 home = tool.localPosition;
+		play.Run("press BoltTool", "move - 0.3", "release", "wait 0.2", "press BoltTool", "move - 0.3", "release", "wait 1");
+		Assert.Equal(home.x, tool.localPosition.x, 3);
+		Assert.Equal(home.y, tool.localPosition.y, 3);
 	}
 
 	[Fact]
