@@ -142,7 +142,7 @@ public class C_FouelInstrument : MonoBehaviour
         // the tool's own collider, named "FuelInstrument".
         if (_used == true && _done == false)
         {
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButton(0) && _fuel > -0.9f)
             {
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 RaycastHit hit;
@@ -160,9 +160,9 @@ public class C_FouelInstrument : MonoBehaviour
                             mh_fuel.SetActive(true);
                             // The flow sprite cycles at 8 frames per second over indices 0 to 2,
                             // so ms_fuelSprite needs at least three entries. The reset happens
-                            // once the index passes 2.
+                            // once the index reaches 3.
                             _fuelSpriteId += 8f * Time.deltaTime;
-                            if (_fuelSpriteId > 2f) { _fuelSpriteId = 0f; }
+                            if (_fuelSpriteId >= 3f) { _fuelSpriteId = 0f; }
                             mh_fuelSpriteRenderer.sprite = ms_fuelSprite[(int)_fuelSpriteId];
                         }
                         else if(_fuel < -0.9f)
