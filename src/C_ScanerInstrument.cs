@@ -124,8 +124,8 @@ public class C_ScanerInstrument : MonoBehaviour {
         mh_aircraftImage.sprite = ms_aircraftScan[id];
         mh_aircraftTransform.localScale = new Vector3(1.9f, 1f, 1f);
 
-        // Light positions are appended without clearing, so a second StartGame call adds the same
-        // positions again on top of any left over.
+        // Light positions are refilled, so a second StartGame call starts from all of them again.
+        l_lightPos.Clear();
         for (int i = 0; i < lightPos.Length; i++)   l_lightPos.Add(lightPos[i]);
 
         // String-named coroutine so it can be stopped by name.
