@@ -98,6 +98,7 @@ public class C_Screwdriver : MonoBehaviour
                     {
                         C_Audio.f_PlayOneShot(26);
                         _used = true;
+                        _time = 0f;
                         GetComponent<BoxCollider>().enabled = false;
                     }
                 }
@@ -205,10 +206,10 @@ public class C_Screwdriver : MonoBehaviour
         {
             _step += 1f * Time.deltaTime;
             transform.localPosition = new Vector3(ac_workX.Evaluate(_step), ac_workY.Evaluate(_step), -0.5f);
-            // Cycles sprite index 0,1,2 at 8 per second; reset after it passes 2 keeps the index
+            // Cycles sprite index 0,1,2 at 8 per second; reset when it reaches 3 keeps the index
             // within three sprites, so ms_cverloSprite needs at least three entries.
             _idSprite += 8f * Time.deltaTime;
-            if(_idSprite > 2)
+            if(_idSprite >= 3)
             {
                 _idSprite = 0f;
             }
