@@ -136,7 +136,7 @@ public class C_SortingController : MonoBehaviour
     IEnumerator IEAddCount()
     {
         float _step = 0;
-        int id = _id;
+        int _idBin = _id;
         // Rebuilds the shared curve from the current scale to a tenth per bag counted, so bags
         // landing close together still leave the bar full at ten.
         Keyframe startKey = new Keyframe(0, mh_progresBar.localScale.x);
@@ -150,7 +150,7 @@ public class C_SortingController : MonoBehaviour
             yield return null;
         }
         // The bin is the one this run's bag went into, even if another bag arrived meanwhile.
-        c_particle.ActivParticle(mh_basketAndMehanizmTran[id].position, -3f);
+        c_particle.ActivParticle(mh_basketAndMehanizmTran[_idBin].position, -3f);
     }
     
     //Выключение сореровки.
