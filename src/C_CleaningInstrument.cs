@@ -44,6 +44,7 @@ public class C_CleaningInstrument : MonoBehaviour
         transform.localPosition = new Vector3(0.23f, 0.4f, -3.1f);
         transform.localScale = new Vector3(0.6f, 0.6f, 1);
         _count = 0;
+        mh_boxCollider.enabled = true;
         StartCoroutine("IEActivInstrument");
     }
 
@@ -51,8 +52,10 @@ public class C_CleaningInstrument : MonoBehaviour
     private void OnMouseDown()
     {
         // The collider is disabled while dragging so that the raycast below does not hit the
-        // sponge itself.
+        // sponge itself. A return still running stops, so it neither fights the drag nor ends the
+        // tool a second time.
         mh_boxCollider.enabled = false;
+        StopCoroutine("IEReturn");
         c_arrows.DiectivArrow();
         C_Audio.f_PlayOneShot(26);
         C_Audio.f_SetPeriod(52, 0.68f);
@@ -115,9 +118,10 @@ public class C_CleaningInstrument : MonoBehaviour
             yield return null;
         }
         // Only checked on release: the fifth cleared spot ends the tool once the sponge is back.
-        // This assumes five mud spots.
+        // This assumes five mud spots. The finished sponge can no longer be grabbed.
         if (_count == 5)
         {
+            mh_boxCollider.enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             StartCoroutine("IEDone");

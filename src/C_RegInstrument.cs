@@ -197,6 +197,9 @@ public class C_RegInstrument : MonoBehaviour
         // vanish.
         if (_color.a <= 0)
         {
+            // The finished cloth can no longer be grabbed, which would stop it leaving and end it
+            // again.
+            mh_regCollider.enabled = false;
             StartCoroutine("IEDiectivGame");
         }    
     }
