@@ -104,8 +104,9 @@ public class C_RegInstrument : MonoBehaviour
                             {
                                 // Alpha only drops if the cloth has moved horizontally since the
                                 // last check, so holding it still does not dry anything. Ten
-                                // checks (1.0 in steps of 0.1) clear the drops.
-                                if (_usedPos.x != transform.localPosition.x)
+                                // checks (1.0 in steps of 0.1) clear the drops, and once they are
+                                // clear nothing more is dried.
+                                if (_usedPos.x != transform.localPosition.x && _color.a > 0)
                                 { 
                                     _usedPos = transform.localPosition;
                                     _color.a -= 0.1f;
