@@ -22,6 +22,8 @@ public class C_Buble : MonoBehaviour
     {
         gameObject.SetActive(true);
         transform.localPosition = new Vector3(0, -2.5f, 0);
+        // The shrink away scales the root, so a reused bubble starts at full size again.
+        transform.localScale = new Vector3(1, 1, 1);
         _used = false;
     }
 
