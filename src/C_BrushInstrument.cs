@@ -58,6 +58,7 @@ public class C_BrushInstrument : MonoBehaviour
         c_dust[2].StartGame();
         c_dust[3].StartGame();
         mh_dustParticle.enableEmission = false;
+        GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivInstrument");
     }
     public void Count()
@@ -66,6 +67,8 @@ public class C_BrushInstrument : MonoBehaviour
     }
     void OnMouseDown()
     {
+        // A return still running stops, so it neither fights the drag nor ends the tool twice.
+        StopCoroutine("IEReturn");
         _time = 0f;
         c_arrows.DiectivArrow();
         C_Audio.f_SetPeriod(61, 3.2f);
@@ -154,6 +157,8 @@ public class C_BrushInstrument : MonoBehaviour
         // Four patches, each counted once as it disappears, finish this tool.
         if (_count == 4)
         {
+            // The finished brush can no longer be grabbed, which would stop it leaving.
+            GetComponent<BoxCollider>().enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             c_aircraftCleaning.NextInstrument();

@@ -37,6 +37,7 @@ public class C_Reg : MonoBehaviour
         C_Audio.f_SetPeriod(52, 0.68f);
         transform.localPosition = new Vector3(0.235f, -0.38f, -3.1f);
 		transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+		GetComponent<BoxCollider>().enabled = true;
 
 		StartCoroutine("IEActivInstrument");
 		c_puple[0].Activ();
@@ -51,6 +52,8 @@ public class C_Reg : MonoBehaviour
 
     void OnMouseDown()
     {
+        // A return still running stops, so it neither fights the drag nor ends the tool twice.
+        StopCoroutine("IEReturn");
         C_Audio.f_SetPeriod(52, 0.68f);
         C_Audio.f_PlayOneShot(26);
         _time = 0;
@@ -140,6 +143,8 @@ public class C_Reg : MonoBehaviour
 		// Exactly three Count calls are needed, one per puddle, before the tool leaves.
 		if (_count == 3)
 		{
+			// The finished mop can no longer be grabbed, which would stop it leaving.
+			GetComponent<BoxCollider>().enabled = false;
 			c_particle.NextPlayer();
 			c_aircraftCleaning.NextInstrument();
             C_Audio.f_PlayOneShot(13);

@@ -63,6 +63,7 @@ public class C_WashingInstrument : MonoBehaviour
 		mh_bubleParticle.enableEmission = false;
 
 		_count = 0;
+		GetComponent<BoxCollider>().enabled = true;
 		StartCoroutine("IEActivInstrument");
 	}
 	
@@ -74,7 +75,9 @@ public class C_WashingInstrument : MonoBehaviour
 
 	void OnMouseDown()
 	{
-		// Each new grab restarts the one-second wait before the first bubble tick.
+		// Each new grab restarts the one-second wait before the first bubble tick. A return still
+		// running stops, so it neither fights the drag nor ends the tool twice.
+		StopCoroutine("IEReturn");
 		_time = 0;
 		c_arrows.DiectivArrow();
         C_Audio.f_PlayOneShot(26);
@@ -165,6 +168,8 @@ public class C_WashingInstrument : MonoBehaviour
 		// stays ready.
 		if (_count == 3)
 		{
+			// The finished tool can no longer be grabbed, which would stop it leaving.
+			GetComponent<BoxCollider>().enabled = false;
 			c_particle.NextPlayer();
 			c_aircraftCleaning.NextInstrument();
 			_step = 1f;

@@ -70,4 +70,22 @@ public class CleaningTests {
 		Assert.DoesNotContain("11_TicketMove", missed);
 		Assert.Contains("au_sound: Saund/7_AircraftCleaning/8_Sidayn", play.Run("tap " + seat, "wait 3"));
 	}
+
+	[Fact]
+	public void AToolGrabbedAgainAsItGoesBackOrLeavesFinishesOnce() {
+		var play = new Play();
+		play.StartStage(5);
+		play.Run(Litter.Select(drag => "drag " + drag).Append("wait 4").ToArray());
+		string tools = Tool(play, "Vacuum", "Web", 4, 2f);
+		// Each tool is grabbed again as it slides back after its last target, then as it leaves.
+		foreach(var (tool, target, count) in new[] { ("Foam", "Puddle", 3), ("Mop", "Puddle", 3), ("Brush", "Dust", 4) }) {
+			tools += play.Run("tap " + tool + "Icon", "wait 1.2");
+			for(int i = 1; i <= count; i++) {
+				tools += play.Run("drag " + tool + " " + target + i + " 4.5", i < count ? "wait 0.6" : "wait 0.2");
+			}
+			tools += play.Run("tap " + tool, "wait 0.7", "tap " + tool, "wait 2.4");
+		}
+		Assert.Equal(4, Play.Count(tools, "au_sound: Saund/2_Registartion/3_Country"));
+		Assert.Equal(2, Play.Count(tools, "au_sound: Saund/1_Other/3_Done"));
+	}
 }
