@@ -58,6 +58,7 @@ public class C_BrushInstrument : MonoBehaviour
         c_dust[2].StartGame();
         c_dust[3].StartGame();
         mh_dustParticle.enableEmission = false;
+        _count = 0;
         GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivInstrument");
     }

@@ -37,6 +37,7 @@ public class C_Reg : MonoBehaviour
         C_Audio.f_SetPeriod(52, 0.68f);
         transform.localPosition = new Vector3(0.235f, -0.38f, -3.1f);
 		transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+		_count = 0;
 		GetComponent<BoxCollider>().enabled = true;
 
 		StartCoroutine("IEActivInstrument");
@@ -70,8 +71,7 @@ public class C_Reg : MonoBehaviour
 	void OnMouseUp()
 	{
         C_Audio.f_StopPeriod();
-        // Does not reset _count, which StartGame never clears either. A second round starts from
-        // the old total.
+        // Does not reset _count: the puddles of this round add up until StartGame clears it.
         StartCoroutine("IEReturn");
 	}
 
