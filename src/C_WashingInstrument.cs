@@ -110,6 +110,7 @@ public class C_WashingInstrument : MonoBehaviour
 
             else
             {
+                mh_bubleParticle.enableEmission = false;
                 C_Audio.f_StopPeriod();
                 C_Audio.f_SetPeriod(60, 0.84f);
             }
