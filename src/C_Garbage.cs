@@ -73,8 +73,10 @@ public class C_Garbage : MonoBehaviour
     }
     void OnMouseDown()
     {
-        // Stops this piece's pulse and any running return, so the drag takes over the transform.
+        // Stops this piece's pulse and any running return, so the drag takes over the transform;
+        // a shake cut short leaves no tilt.
         StopAllCoroutines();
+        transform.localRotation = Quaternion.identity;
         c_aircraftCleaning.ActivGarbage();
         _activ = true;
         _wrong = false;
