@@ -63,6 +63,7 @@ public class C_PulecocInstrument : MonoBehaviour
         mh_air.SetActive(false);
 
 		_count = 0;
+		GetComponent<BoxCollider>().enabled = true;
 		StartCoroutine("IEActivInstrument");
 	}
     public void Count()
@@ -180,6 +181,8 @@ public class C_PulecocInstrument : MonoBehaviour
 		// would keep the tool active for good.
 		if (_count == 4)
 		{
+			// The finished tool can no longer be grabbed, which would stop it leaving.
+			GetComponent<BoxCollider>().enabled = false;
 			c_particle.NextPlayer();
 			c_aircraftCleaning.NextInstrument();
 			_step = 1f;

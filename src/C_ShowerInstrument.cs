@@ -37,6 +37,7 @@ public class C_ShowerInstrument : MonoBehaviour
         transform.localScale = new Vector3(0.6f, 0.6f, 1);
         mh_waterParticle.enableEmission = false;
         _count = 0;
+        GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivInstrument");
     }
 
@@ -47,6 +48,8 @@ public class C_ShowerInstrument : MonoBehaviour
 
     private void OnMouseDown()
     {
+        // A return still running stops, so it neither fights the drag nor ends the tool twice.
+        StopCoroutine("IEReturn");
         C_Audio.f_PlayOneShot(26);
         C_Audio.f_SetPeriod(54, 0.68f);
         mh_waterParticle.enableEmission = true;
@@ -85,6 +88,8 @@ public class C_ShowerInstrument : MonoBehaviour
         // A bubble reports only after its shrink of about 3.3 s, so let go after the last one is gone.
         if (_count == c_buble.Length)
         {
+            // The finished tool can no longer be grabbed, which would stop it leaving.
+            GetComponent<BoxCollider>().enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             StartCoroutine("IEDone");

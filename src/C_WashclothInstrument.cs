@@ -50,11 +50,14 @@ public class C_WashclothInstrument : MonoBehaviour
             c_buble[i].StartGame();
         }
         _count = 0;
+        GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivInstrument");
     }
 
     private void OnMouseDown()
     {
+        // A return still running stops, so it neither fights the drag nor ends the tool twice.
+        StopCoroutine("IEReturn");
         _time = 0;
         C_Audio.f_PlayOneShot(26);
         C_Audio.f_SetPeriod(53, 0.68f);
@@ -106,6 +109,8 @@ public class C_WashclothInstrument : MonoBehaviour
         }
         if (_count == c_buble.Length)
         {
+            // The finished tool can no longer be grabbed, which would stop it leaving.
+            GetComponent<BoxCollider>().enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             StartCoroutine("IEDone");

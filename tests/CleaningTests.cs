@@ -76,9 +76,9 @@ public class CleaningTests {
 		var play = new Play();
 		play.StartStage(5);
 		play.Run(Litter.Select(drag => "drag " + drag).Append("wait 4").ToArray());
-		string tools = Tool(play, "Vacuum", "Web", 4, 2f);
+		string tools = "";
 		// Each tool is grabbed again as it slides back after its last target, then as it leaves.
-		foreach(var (tool, target, count) in new[] { ("Foam", "Puddle", 3), ("Mop", "Puddle", 3), ("Brush", "Dust", 4) }) {
+		foreach(var (tool, target, count) in new[] { ("Vacuum", "Web", 4), ("Foam", "Puddle", 3), ("Mop", "Puddle", 3), ("Brush", "Dust", 4) }) {
 			tools += play.Run("tap " + tool + "Icon", "wait 1.2");
 			for(int i = 1; i <= count; i++) {
 				tools += play.Run("drag " + tool + " " + target + i + " 4.5", i < count ? "wait 0.6" : "wait 0.2");

@@ -71,8 +71,10 @@ public class WashingTests {
 		string sponge = play.Run(Sponge.Concat(new[] { "move Mud4 1.1", "release", "wait 0.2", "tap Sponge", "wait 0.7", "tap Sponge", "wait 2.5", "list" }).ToArray());
 		Assert.Equal(1, Play.Count(sponge, Done));
 		Assert.EndsWith("  Aircraft\n  WashclothIcon\n", sponge.Replace("\r", ""));
-		play.Run("tap WashclothIcon", "wait 1.2", "drag Washcloth Aircraft 2.5", "wait 2.5");
-		play.Run(Shower.Concat(new[] { "move - 3.5", "release", "wait 2.5" }).ToArray());
+		// So are the washcloth and the shower.
+		string washcloth = play.Run("tap WashclothIcon", "wait 1.2", "drag Washcloth Aircraft 2.5", "wait 0.2", "tap Washcloth", "wait 0.7", "tap Washcloth", "wait 2.5");
+		string shower = play.Run(Shower.Concat(new[] { "move - 3.5", "release", "wait 0.2", "tap Shower", "wait 0.7", "tap Shower", "wait 2.5" }).ToArray());
+		Assert.Equal(2, Play.Count(washcloth + shower, Done));
 		// The drying cloth is grabbed again as it shrinks away.
 		string dry = play.Run("tap DryingClothIcon", "wait 1.2", "drag DryingCloth Aircraft 4", "wait 0.7", "tap DryingCloth", "wait 1");
 		Assert.Equal(1, Play.Count(dry, Done));
