@@ -42,6 +42,7 @@ public class C_RegInstrumentCabina : MonoBehaviour
         c_mudCabina[1].StartGame();
         _count = 0;
         _activSaund = false;
+        GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivGame");
     }
 
@@ -151,6 +152,8 @@ public class C_RegInstrumentCabina : MonoBehaviour
         // been released. 2 must match the number of patches.
         if (_count == 2)
         {
+            // The finished sponge can no longer be grabbed, which would stop it leaving.
+            GetComponent<BoxCollider>().enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             c_cabinaController.NextInstrument();

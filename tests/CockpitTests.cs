@@ -42,13 +42,16 @@ public class CockpitTests {
 		Assert.Contains("shown Baggage", next);
 	}
 
-	/// <summary>A press while the bolt tool returns from a missed drop stops the return; the tool
-	/// follows the drag again and, let go, goes home.</summary>
+	/// <summary>The sponge grabbed again as it leaves finishes once. A press while the bolt tool
+	/// returns from a missed drop stops the return; the tool follows the drag again and, let go,
+	/// goes home.</summary>
 	[Fact]
-	public void TheBoltToolCanBeGrabbedAgainWhileItReturnsFromAMissedDrop() {
+	public void AToolGrabbedAgainAsItGoesBackOrLeavesFinishesOnce() {
 		var play = new Play();
 		play.StartStage(6);
-		play.Run(Job().Take(9).ToArray());
+		string sponge = play.Run(Job().Take(6).Concat(new[] { "wait 0.7", "tap Sponge", "wait 3" }).ToArray());
+		Assert.Equal(1, Play.Count(sponge, "au_sound: Saund/2_Registartion/3_Country"));
+		play.Run(Job().Skip(7).Take(2).ToArray());
 		Transform tool = Game.Find("BoltTool").transform;
 		Vector3 home = tool.localPosition;
 		play.Run("press BoltTool", "move - 0.3", "release", "wait 0.2", "press BoltTool", "move - 0.3", "release", "wait 1");
