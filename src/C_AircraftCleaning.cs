@@ -234,7 +234,7 @@ public class C_AircraftCleaning : MonoBehaviour
         // is reset to 4 for the armchair stage.
         yield return new WaitForSeconds(2.1f);
         c_iconMoved.DiectivIcons();
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         mc_progress.f_SetMaxValue(4f, true);
         c_activPlayer.ActivGame();
     }
@@ -276,7 +276,7 @@ public class C_AircraftCleaning : MonoBehaviour
     /// </summary>
     public void NextLevel()
     {
-        C_Audio.f_PlayOneShot(14);
+        C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
         c_particle.DoneLevel();
         c_gameMananger.NextLevel(6);
     }

@@ -179,7 +179,7 @@ public class C_BagageController : MonoBehaviour
 		{
             C_Audio.f_StopLoop();
             C_Audio.f_StopLoopVolume();
-            C_Audio.f_PlayOneShot(14);
+            C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
             c_particle.DoneLevel();
             c_gameMananger.NextLevel(8);
         }

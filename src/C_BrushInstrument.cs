@@ -148,7 +148,7 @@ public class C_BrushInstrument : MonoBehaviour
         ac_returnX.MoveKey(0, _xPos);
         ac_returnY.MoveKey(0, _yPos);
         _step = 0f;
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         while (_step < 1f)
         {
             _step += 2f * Time.deltaTime;

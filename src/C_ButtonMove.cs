@@ -27,7 +27,7 @@ public class C_ButtonMove : MonoBehaviour
     {
         if (_activ)
         {
-            C_Audio.f_PlayOneShot(10);
+            C_Audio.f_PlayOneShot((int)E_Audios.ButtonClick);
             c_uiController.ClickAction(e_enum);
         }     
     }

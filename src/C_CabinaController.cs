@@ -105,7 +105,7 @@ public class C_CabinaController : MonoBehaviour
             _step += 1 * Time.deltaTime;
             yield return null;
         }
-        C_Audio.f_PlayOneShot(45);
+        C_Audio.f_PlayOneShot((int)E_Audios.WoodenBeamHit);
         _step = 0;
         while (_step < 1)
         {
@@ -162,7 +162,7 @@ public class C_CabinaController : MonoBehaviour
 
     IEnumerator IEDoneWorkInstrument()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         _step = 0;
         while (_step < 1)
         {
@@ -180,7 +180,7 @@ public class C_CabinaController : MonoBehaviour
             _step += 0.8f * Time.deltaTime;
             yield return null;
         }
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         _step = 1;
         while (_step > 0)
         {
@@ -195,7 +195,7 @@ public class C_CabinaController : MonoBehaviour
 
     IEnumerator IETumblerActiv()
     {
-        C_Audio.f_PlayOneShot(45);
+        C_Audio.f_PlayOneShot((int)E_Audios.WoodenBeamHit);
         _step = 0;
         while (_step < 1)
         {
@@ -208,7 +208,7 @@ public class C_CabinaController : MonoBehaviour
 
     IEnumerator IEDiectivTumbler()
     {
-        C_Audio.f_PlayOneShot(45);
+        C_Audio.f_PlayOneShot((int)E_Audios.WoodenBeamHit);
         _step = 1;
         while (_step > 0)
         {

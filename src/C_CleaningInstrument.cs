@@ -57,7 +57,7 @@ public class C_CleaningInstrument : MonoBehaviour
         mh_boxCollider.enabled = false;
         StopCoroutine("IEReturn");
         c_arrows.DiectivArrow();
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         C_Audio.f_SetPeriod(52, 0.68f);
 
     }
@@ -101,7 +101,7 @@ public class C_CleaningInstrument : MonoBehaviour
 
     private IEnumerator IEReturn()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         // Key 0 of the return curves is overwritten with the release point, and key 1 was set to
         // the rest pose at start, so the sponge glides from where it was dropped back home.
         Keyframe _xPos = new Keyframe(0, transform.localPosition.x);

@@ -22,7 +22,7 @@ public class C_Dust : MonoBehaviour
         if (mh_spriteRenderer.color.a <= 0f)
         {
             mh_spriteRenderer.color = new Color(0f, 0f, 0f, 0f);
-            C_Audio.f_PlayOneShot(46);
+            C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
             // Progress is reported again after alpha is clamped to 0, so the bar reaches the exact
             // total.
             C_AircraftCleaning.mc_this.f_Progress_Dust();

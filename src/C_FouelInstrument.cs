@@ -78,7 +78,7 @@ public class C_FouelInstrument : MonoBehaviour
             // Turned off while dragging so the raycasts below hit the aircraft triggers rather
             // than the tool's own collider.
             mh_boxCollider.enabled = false;
-            C_Audio.f_PlayOneShot(37);
+            C_Audio.f_PlayOneShot((int)E_Audios.TakeInstrument);
         }
     }
 
@@ -200,7 +200,7 @@ public class C_FouelInstrument : MonoBehaviour
     /// </summary>
     private IEnumerator IEActivInstrument()
     {
-        C_Audio.f_PlayOneShot(46);
+        C_Audio.f_PlayOneShot((int)E_Audios.OPorch);
         float _step = 0f;
         while (_step < 1f)
         {
@@ -268,7 +268,7 @@ public class C_FouelInstrument : MonoBehaviour
 
         // Id 3 is this tool's slot in the controller's c_instrument array.
         c_repairAircraftController.DoneWorkInstrument(3);
-        C_Audio.f_PlayOneShot(46);
+        C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
         _step = 1f;
         while (_step > 0f)
         {

@@ -163,7 +163,7 @@ public class C_Garbage : MonoBehaviour
             transform.localPosition = new Vector3(transform.localPosition.x, ac_doneMove_0.Evaluate(_step), -0.1f);
             yield return null;
         }
-        C_Audio.f_PlayOneShot(46);
+        C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
         c_particle.ActivParticle(transform.position, -0.5f);
         // The bar was set turn-based with max 9, so the ninth piece reports full and sends the
         // buckets away.

@@ -31,7 +31,7 @@ public class C_IconMoved : MonoBehaviour {
 	}
 	
 	private IEnumerator IEActivIcons() {
-		C_Audio.f_PlayOneShot(26);
+		C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
 		_step = 0.0f;
 		while(_step < 1.0f) {
 			// With _speed 1 the slide takes 1 second; at 0 it never finishes, because Range allows
@@ -51,7 +51,7 @@ public class C_IconMoved : MonoBehaviour {
 	}
 	
 	private IEnumerator IEDiectivIcons() {
-		C_Audio.f_PlayOneShot(26);
+		C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
 		// The hide runs the same curves backwards from 1 to 0.
 		_step = 1.0f;
 		while(_step > 0.0f) {

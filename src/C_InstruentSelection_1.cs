@@ -39,7 +39,7 @@ public class C_InstruentSelection_1 : MonoBehaviour
     }
     void OnMouseDown()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         c_aircraftCleaning.SetInstrumentId(idInstrument);
         // The icon's instrument picture is hidden while the tool is in use and shown again once it
         // is used up.

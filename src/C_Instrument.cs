@@ -35,7 +35,7 @@ public class C_Instrument : MonoBehaviour
 
     private void OnMouseDown()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         c_repairAircraftController.SelectionInstrument(idInstrument);
         // The icon hides while its tool is in play. IEUsedInstrument shows it again with the
         // checkmark.

@@ -45,7 +45,7 @@ public class C_InstrumentCabina : MonoBehaviour
 
     void OnMouseDown()
     {
-        C_Audio.f_PlayOneShot(37);
+        C_Audio.f_PlayOneShot((int)E_Audios.TakeInstrument);
         c_cabinaController.ActivInstrument(idInstrument);
         // The slot's image is hidden while its instrument is in use and shown again in
         // IEUsedInstrument.

@@ -32,7 +32,7 @@ public class C_Puddle : MonoBehaviour
         {
             mh_spriteRendererBuble.color = new Color(1f, 1f, 1f, 1f);
             C_AircraftCleaning.mc_this.f_Progress_Bubles(true);
-            C_Audio.f_PlayOneShot(46);
+            C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
             c_particle.ActivParticle(transform.position, -0.5f);
             // The collider is disabled so a finished puddle is counted only once; Activ turns it
             // back on for wiping.
@@ -56,7 +56,7 @@ public class C_Puddle : MonoBehaviour
             mh_spriteRendererPatno.color = new Color(1f, 1f, 1f, 0f);
             mh_spriteRendererBuble.color = new Color(1f, 1f, 1f, 0f);
             C_AircraftCleaning.mc_this.f_Progress_Bubles(false);
-            C_Audio.f_PlayOneShot(46);
+            C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
             c_particle.ActivParticle(transform.position, -0.5f);
             c_regInstrument.Count();
             gameObject.SetActive(false);

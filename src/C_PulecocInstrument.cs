@@ -79,7 +79,7 @@ public class C_PulecocInstrument : MonoBehaviour
 		// now.
 		StopAllCoroutines();
 		c_arrow.DiectivArrow();
-		C_Audio.f_PlayOneShot(26);
+		C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         C_Audio.f_SetPeriod(59, 13);
         m_periodUpdateSpriteCur = 0;
         m_indexSprite = 0;
@@ -163,7 +163,7 @@ public class C_PulecocInstrument : MonoBehaviour
 
 	IEnumerator IEReturn()
 	{
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         // Key 0 becomes the release point, so the return runs from the drop spot back to the rest
         // spot in about 0.5 s.
         Keyframe _xPos = new Keyframe(0f, transform.localPosition.x);

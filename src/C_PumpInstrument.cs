@@ -52,7 +52,7 @@ public class C_PumpInstrument : MonoBehaviour
 
     private void OnMouseDown()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         // Sets the pump sound before the first OnMouseDrag calls f_PlayPeriod.
         C_Audio.f_SetPeriod(50, 14.9f);
     }

@@ -56,7 +56,7 @@ public class C_Reg : MonoBehaviour
         // A return still running stops, so it neither fights the drag nor ends the tool twice.
         StopCoroutine("IEReturn");
         C_Audio.f_SetPeriod(52, 0.68f);
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         _time = 0;
         c_arrows.DiectivArrow();
 	}
@@ -133,7 +133,7 @@ public class C_Reg : MonoBehaviour
 		ac_returnX.MoveKey(0, _xPos);
 		ac_returnY.MoveKey(0, _yPos);
         _step = 0f;
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         while (_step < 1f)
 		{
 			_step += 2f * Time.deltaTime;

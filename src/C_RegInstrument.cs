@@ -70,7 +70,7 @@ public class C_RegInstrument : MonoBehaviour
         _time = 0;
         mh_regCollider.enabled = false;
         C_Audio.f_SetPeriod(55, 0.55f);
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
     }
 
     private void Update()
@@ -158,7 +158,7 @@ public class C_RegInstrument : MonoBehaviour
 
     private IEnumerator IEActivInstrument()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         float _step = 0;
         while (_step < 1)
         {
@@ -186,7 +186,7 @@ public class C_RegInstrument : MonoBehaviour
 
         ac_returnX.MoveKey(0, _xPos);
         ac_returnY.MoveKey(0, _yPos);
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         float _step = 0;
         while (_step < 1)
         {

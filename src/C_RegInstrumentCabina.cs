@@ -59,7 +59,7 @@ public class C_RegInstrumentCabina : MonoBehaviour
         StopCoroutine("IEReturn");
         c_arrows.DiectivArrow();
         C_Audio.f_SetPeriod(65, 3.21f);
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
     }
 
     void OnMouseDrag()
@@ -114,7 +114,7 @@ public class C_RegInstrumentCabina : MonoBehaviour
 
     IEnumerator IEActivGame()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         _step = 0;
         while (_step < 1)
         {
@@ -135,7 +135,7 @@ public class C_RegInstrumentCabina : MonoBehaviour
 
     IEnumerator IEReturn()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         Keyframe _xPos = new Keyframe(0, transform.localPosition.x);
         Keyframe _yPos = new Keyframe(0, transform.localPosition.y);
         ac_returnX.MoveKey(0, _xPos);

@@ -227,7 +227,7 @@ public class C_RepairAircraftController : MonoBehaviour
         }
         c_iconMoved.DiectivIcons();
         c_particle.DoneLevel();
-        C_Audio.f_PlayOneShot(14);
+        C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
         // The value 4 is passed on as given.
         c_gameMananger.NextLevel(4);
     }

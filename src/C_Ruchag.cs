@@ -46,7 +46,7 @@ public class C_Ruchag : MonoBehaviour
             transform.localPosition = new Vector3(0.01f, ac_move.Evaluate(_step), -0.1f);
             yield return null;
         }
-        C_Audio.f_PlayOneShot(14);
+        C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
         c_particle.DoneLevel();
         c_road.StartGame();
         // The delays add up to 5.84 s between the road starting and the level finishing.

@@ -96,7 +96,7 @@ public class C_Screwdriver : MonoBehaviour
                 {
                     if(_hit.collider.gameObject == gameObject)
                     {
-                        C_Audio.f_PlayOneShot(26);
+                        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
                         _used = true;
                         _time = 0f;
                         GetComponent<BoxCollider>().enabled = false;
@@ -169,7 +169,7 @@ public class C_Screwdriver : MonoBehaviour
         ac_returnX.MoveKey(0, _xPos);
         ac_returnY.MoveKey(0, _yPos);
         _step = 0f;
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         while (_step < 1f)
         {
             // Rate 2 makes the return take about half a second.

@@ -50,7 +50,7 @@ public class C_ShowerInstrument : MonoBehaviour
     {
         // A return still running stops, so it neither fights the drag nor ends the tool twice.
         StopCoroutine("IEReturn");
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         C_Audio.f_SetPeriod(54, 0.68f);
         mh_waterParticle.enableEmission = true;
     }
@@ -72,7 +72,7 @@ public class C_ShowerInstrument : MonoBehaviour
 
     private IEnumerator IEReturn()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         Keyframe _xPos = new Keyframe(0, transform.localPosition.x);
         Keyframe _yPos = new Keyframe(0, transform.localPosition.y);
         ac_returnX.MoveKey(0, _xPos);

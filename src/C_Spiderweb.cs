@@ -42,7 +42,7 @@ public class C_Spiderweb : MonoBehaviour
 
 			c_pulecocInstrument.Count();
 			c_particle.ActivParticle(transform.position, -0.5f);
-            C_Audio.f_PlayOneShot(46);
+            C_Audio.f_PlayOneShot((int)E_Audios.Rustle);
             gameObject.SetActive(false);
 		}
 	}

@@ -196,7 +196,7 @@ public class C_TamognyController : MonoBehaviour
         {
             c_player.DiectivTamogny();
             c_particle.DoneLevel();
-            C_Audio.f_PlayOneShot(14);
+            C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
             _step = 0;
             while (_step < 1)
             {

@@ -114,7 +114,7 @@ public class C_TaxiController : MonoBehaviour
     private IEnumerator IEDone()
     {
         yield return new WaitForSeconds(1);
-        C_Audio.f_PlayOneShot(14);
+        C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
         c_particle.DoneLevel();
         c_taxi.ActivTaxi();
         _step = 0;

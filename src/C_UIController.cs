@@ -67,7 +67,7 @@ public class C_UIController : MonoBehaviour {
 				c_kassaController.ActivKassa();
 				break;
 			case E_Enums.printingButton:
-				C_Audio.f_PlayOneShot(10);
+				C_Audio.f_PlayOneShot((int)E_Audios.ButtonClick);
 				c_kassaController.ActivPrinting();
 				break;
 			case E_Enums.USA:

@@ -59,7 +59,7 @@ public class C_WashclothInstrument : MonoBehaviour
         // A return still running stops, so it neither fights the drag nor ends the tool twice.
         StopCoroutine("IEReturn");
         _time = 0;
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         C_Audio.f_SetPeriod(53, 0.68f);
     }
 
@@ -94,7 +94,7 @@ public class C_WashclothInstrument : MonoBehaviour
 
     private IEnumerator IEReturn()
     {
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         Keyframe _xPos = new Keyframe(0, transform.localPosition.x);
         Keyframe _yPos = new Keyframe(0, transform.localPosition.y);
         ac_returnX.MoveKey(0, _xPos);

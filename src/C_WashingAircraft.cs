@@ -102,7 +102,7 @@ public class C_WashingAircraft : MonoBehaviour
         }
         c_iconMoved.DiectivIcons();
         c_particle.DoneLevel();
-        C_Audio.f_PlayOneShot(14);
+        C_Audio.f_PlayOneShot(C_Audio.ef_lets_do_it_again);
         c_gameMananger.NextLevel(5);
     }
 

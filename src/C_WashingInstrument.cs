@@ -80,7 +80,7 @@ public class C_WashingInstrument : MonoBehaviour
 		StopCoroutine("IEReturn");
 		_time = 0;
 		c_arrows.DiectivArrow();
-        C_Audio.f_PlayOneShot(26);
+        C_Audio.f_PlayOneShot((int)E_Audios.PopSound);
         C_Audio.f_SetPeriod(60, 0.84f);
     }
 
