@@ -111,7 +111,7 @@ public class C_Reward : MonoBehaviour
 
 		// Looks up the controller on each reward; if none is in the scene, a matching key throws
 		// on the unlock call.
-		C_RepairAircraftController basket = FindObjectOfType<C_RepairAircraftController>();
+		C_RepairAircraftController repairAircraftController = FindObjectOfType<C_RepairAircraftController>();
 
 		Debug.Log("OnAdRewardedReward event received for " + dCountReward.ToString() + " " + stReward);
 
@@ -119,19 +119,19 @@ public class C_Reward : MonoBehaviour
 		// only log.
 		if (m_key == "Aircraft_0")
 		{
-			basket.AnLockAircraft(0);
+			repairAircraftController.AnLockAircraft(0);
 		}
 		else if (m_key == "Aircraft_1")
 		{
-			basket.AnLockAircraft(1);
+			repairAircraftController.AnLockAircraft(1);
 		}
 		else if (m_key == "Aircraft_2")
 		{
-			basket.AnLockAircraft(2);
+			repairAircraftController.AnLockAircraft(2);
 		}
 		else if (m_key == "Aircraft_3")
 		{
-			basket.AnLockAircraft(3);
+			repairAircraftController.AnLockAircraft(3);
 		}
 	}
 	public void OnAdLeavingApplicationReward(object sender, EventArgs args)
