@@ -28,7 +28,7 @@ public class C_Banknotes : MonoBehaviour
         transform.localPosition = new Vector3(0.85f, 2.5f, 0f);
         _activ = false;
     }
-    public void Activ(float xPos, float yPos)
+    public void Activ(float xPos, float zPos)
     {
         StopAllCoroutines();
         transform.parent = mh_parent.transform;
@@ -38,7 +38,7 @@ public class C_Banknotes : MonoBehaviour
         transform.localPosition = new Vector3(0.85f, 2.5f, 0f);
         _activ = false;
         // Deal position is stored as x/z; y is taken from ac_startMove during the slide.
-        _startPos = new Vector3(xPos, 0f, yPos);
+        _startPos = new Vector3(xPos, 0f, zPos);
         StartCoroutine(IEMove());
     }
     IEnumerator IEMove()
