@@ -99,10 +99,10 @@ public class C_BagageController : MonoBehaviour
 		mh_speech.SetActive(true);
 		// The requested bag is chosen at random. Only it gets _used set, and that happens after
 		// the bubble has grown, so clicks during the grow are ignored.
-		int r = Random.Range(0, c_bagageDone.Length);
-		mh_speechBagage.sprite = ms_speechBagage[c_bagageDone[r]._idBagage];
-		mh_speechFonBagage.sprite = ms_speechFonBagage[c_bagageDone[r]._idBagage];
-		mh_speechFonBagage.color = c_bagageDone[r]._color[c_bagageDone[r]._idColor];
+		int _requested = Random.Range(0, c_bagageDone.Length);
+		mh_speechBagage.sprite = ms_speechBagage[c_bagageDone[_requested]._idBagage];
+		mh_speechFonBagage.sprite = ms_speechFonBagage[c_bagageDone[_requested]._idBagage];
+		mh_speechFonBagage.color = c_bagageDone[_requested]._color[c_bagageDone[_requested]._idColor];
 
         // Delays the sound by 0.233 s so it lines up with the bubble's growth.
         Invoke("f_SoundShowIconChemodan", 0.233f);
@@ -113,7 +113,7 @@ public class C_BagageController : MonoBehaviour
             mh_speech.transform.localScale = new Vector3(ac_speechScale.Evaluate(_step), ac_speechScale.Evaluate(_step), 1);
             yield return null;
         }
-        c_bagageDone[r]._used = true;
+        c_bagageDone[_requested]._used = true;
 	}
 
     void f_SoundShowIconChemodan()
@@ -132,11 +132,11 @@ public class C_BagageController : MonoBehaviour
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			int r = Random.Range(0, l_bagage.Count);
-			int r2 = Random.Range(0, l_color.Count);
-			c_bagageDone[i].ActivGame(l_color[r2], l_bagage[r]);
-			l_bagage.RemoveAt(r);
-			l_color.RemoveAt(r2);
+			int _pickBagage = Random.Range(0, l_bagage.Count);
+			int _pickColor = Random.Range(0, l_color.Count);
+			c_bagageDone[i].ActivGame(l_color[_pickColor], l_bagage[_pickBagage]);
+			l_bagage.RemoveAt(_pickBagage);
+			l_color.RemoveAt(_pickColor);
 		}
 	}
 
