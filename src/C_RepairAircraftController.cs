@@ -82,16 +82,16 @@ public class C_RepairAircraftController : MonoBehaviour
         l_aircraftId.Add(1);
         l_aircraftId.Add(2);
         l_aircraftId.Add(3);
-        // Random.Range with int arguments excludes the upper bound, so r falls between 0 and
-        // Count-1.
-        int r                   = l_aircraftId[Random.Range(0, l_aircraftId.Count)];
+        // Random.Range with int arguments excludes the upper bound, so the index falls between 0
+        // and Count-1.
+        int _idOpenAircraft     = l_aircraftId[Random.Range(0, l_aircraftId.Count)];
 
         c_selectionAircraft[0].StartGame(false);
         c_selectionAircraft[1].StartGame(false);
         c_selectionAircraft[2].StartGame(false);
         c_selectionAircraft[3].StartGame(false);
-        // Runs after the reset loop, so only card r ends up with the true flag.
-        c_selectionAircraft[r].StartGame(true);
+        // Runs after the reset loop, so only card _idOpenAircraft ends up with the true flag.
+        c_selectionAircraft[_idOpenAircraft].StartGame(true);
 
         c_instrument[0].StartGame();
         c_instrument[1].StartGame();
