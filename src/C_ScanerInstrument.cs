@@ -379,18 +379,16 @@ public class C_ScanerInstrument : MonoBehaviour {
             transform.localScale = new Vector3(ac_startScale.Evaluate(_step), ac_startScale.Evaluate(_step), 1f);
             yield return null;
         }
-        // Local named _count shadows the scan counter field; it is only an index into the light
-        // positions.
-        int _count = UnityEngine.Random.Range( 0, l_lightPos.Count );
-        mh_light[1].localPosition = l_lightPos[_count];
-        mh_light[0].localPosition = l_lightPos[_count];
+        int _idLightPos = UnityEngine.Random.Range( 0, l_lightPos.Count );
+        mh_light[1].localPosition = l_lightPos[_idLightPos];
+        mh_light[0].localPosition = l_lightPos[_idLightPos];
         // Start keys of the return curves record where the scanner rests after arriving, the home
         // spot for each return.
         Keyframe _xPos = new Keyframe(0f, transform.localPosition.x);
         Keyframe _yPos = new Keyframe(0f, transform.localPosition.y);
         ac_returnX.MoveKey(0, _xPos);
         ac_returnY.MoveKey(0, _yPos);
-        l_lightPos.RemoveAt(_count);
+        l_lightPos.RemoveAt(_idLightPos);
         ActivLight();
     }
 
