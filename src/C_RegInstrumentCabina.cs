@@ -64,9 +64,9 @@ public class C_RegInstrumentCabina : MonoBehaviour
 
     void OnMouseDrag()
     {
-        Vector3 _pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        _pos.z = 7;
-        transform.position = _pos;
+        Vector3 _mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        _mousePos.z = 7;
+        transform.position = _mousePos;
     }
 
     void OnMouseUp()
