@@ -117,12 +117,12 @@ public class C_AircraftCleaning : MonoBehaviour
         c_instrumentSelection[3].StartGame();
         // _count is 0 on a fresh start, so only the first tool icon becomes clickable.
         c_instrumentSelection[_count].Activ();
-        var _fonId = Random.Range(0, ms_fonSprite.Length);
-        mh_fonSpriteRenderer.sprite = ms_fonSprite[_fonId];
-        var _armchairId = Random.Range(0, ms_armchairSprite.Length);
-        mh_armchairSpriteRenderer[0].sprite = ms_armchairSprite[_armchairId];
+        var _idFon = Random.Range(0, ms_fonSprite.Length);
+        mh_fonSpriteRenderer.sprite = ms_fonSprite[_idFon];
+        var _idArmchair = Random.Range(0, ms_armchairSprite.Length);
+        mh_armchairSpriteRenderer[0].sprite = ms_armchairSprite[_idArmchair];
         // Both armchairs share one random index so they always show the same sprite.
-        mh_armchairSpriteRenderer[1].sprite = ms_armchairSprite[_armchairId];
+        mh_armchairSpriteRenderer[1].sprite = ms_armchairSprite[_idArmchair];
 
         for (int i = 0; i < mmh_spiders.Length; i++)
         {
