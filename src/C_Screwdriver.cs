@@ -68,8 +68,8 @@ public class C_Screwdriver : MonoBehaviour
         StartCoroutine(IEWork());
     }
     /// <summary>
-    /// Presumably called once per bolt when its unscrewing ends; _count reaching 5 is what ends the
-    /// game in IEReturn.
+    /// Called by each bolt once its tightening ends; _count reaching 5 is what ends the game in
+    /// IEReturn.
     /// </summary>
     public void DoneWork()
     {
